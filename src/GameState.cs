@@ -1,0 +1,1 @@
+public enum GameState { Start, Main, Stop, Aid, Over }
