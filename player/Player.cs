@@ -117,9 +117,9 @@ public static class Player
     private static string Tap(string name)
     {
         BoxCollider2D c = Object.FindObjectsOfType<BoxCollider2D>().Where(b => b.name == name).OrderBy(b => b.transform.position.z).FirstOrDefault();
-        Vector3 p = c == null ? new Vector3(-1, -1) : GM.SubCamera.WorldToScreenPoint(c.transform.position);
-        if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) return "nothing named " + name + " on the screen";
-        Input.mousePosition = p; Input.Button_Down = true; Engine.Frame(); Input.Button_Up = true; Engine.Frame();
+        if (c == null) return "nothing named " + name + " on the screen";
+        Vector3 p = GM.SubCamera.WorldToScreenPoint(c.transform.position); // a button that overhangs the screen is pressed at its edge
+        Input.mousePosition = new Vector3(Math.Clamp(p.x, 0, Screen.width), Math.Clamp(p.y, 0, Screen.height)); Input.Button_Down = true; Engine.Frame(); Input.Button_Up = true; Engine.Frame();
         return Screen_Line();
     }
     public static string Command(string line)

@@ -435,9 +435,9 @@ public class GameManger : MonoBehaviour
                     {
                         if(Evaluation_Score_Number == 5) { Application.OpenURL("market://details?id=com.bradenia.laserball_andriod"); Black_Object.SetActive(false); if (GS != GameState.Start) { State_Start(); } }
                         else { Evaluation_Thanks_Object.SetActive(true); }
-                        // Setting the pref to 2 stops the prompt in Score_Save, which asks only
-                        // while the count is below 2.
-                        Evaluation_Object.SetActive(false); PlayerPrefs.SetInt("Evaluation_Number", 2);
+                        // Setting the count and its pref to 2 stops the prompt in Score_Save, which
+                        // asks only while the count is below 2.
+                        Evaluation_Object.SetActive(false); Evaluation_Number = 2; PlayerPrefs.SetInt("Evaluation_Number", 2);
                     }
                 }
                 else if (hit[1].collider.name.Substring(0, 4) == "Rate") //평가 버튼
