@@ -3,7 +3,7 @@ public class Target_Move : MonoBehaviour
 {
     public GameManger GM;
     private float Direction = 1;
-    private float Edge { get { return GM.Screen_Ratio * 5 - 1; } } //벽 안쪽
+    private float Edge { get { return GM.Screen_Ratio * 5 - 1; } } // inside the walls
     private void OnEnable()
     {
         Transform Target = transform.GetChild(0);

@@ -25,14 +25,15 @@ public class GameTests : IDisposable
     private static string Do(params string[] Commands) { return Commands.Select(Player.Command).ToList().Last(); }
     private float Aim { get { return -GM.Direction_Transform.localEulerAngles.z; } }
     private static List<SpriteRenderer> Targets() { return Object.FindObjectsOfType<SpriteRenderer>().OrderBy(t => t.transform.position.y).ToList(); }
-    // Fires once the aim meets the lowest target, or passes Offset units beside it (5 degrees and more: a plain hit).
+    // Fires once the aim meets the lowest target, or passes Offset units beside it (5 degrees and more: a plain hit),
+    // leading it by the 4 frames that the ball takes to get there.
     private void Shoot(float Offset = 0)
     {
-        Transform Target = Targets()[0].transform;
-        for (int i = 0; i < 300; i++, Player.Frames(1))
+        Transform Target = Targets()[0].transform; Vector3 Last = Target.position;
+        for (int i = 0; i < 300; i++, Last = Target.position, Player.Frames(1))
         {
             Vector3 d = Target.position - GM.Direction_Transform.position;
-            if (Math.Abs(Mathf.Atan2(d.x + Offset, d.y) * Mathf.Rad2Deg - Aim) < 1) { Do("tap Background"); return; }
+            if (Math.Abs(Mathf.Atan2(d.x + Offset + (Target.position.x - Last.x) * 4, d.y) * Mathf.Rad2Deg - Aim) < 0.8f) { Do("tap Background"); return; }
         }
         Assert.Fail("the aim never met the target");
     }
@@ -199,7 +200,7 @@ public class GameTests : IDisposable
         for (int Frame = 0; Frame < 60; Frame++, Player.Frames(1)) if (Shown.Count == 0 || Shown.Last().Item2 != GM.Score_Text.text) Shown.Add((Frame, GM.Score_Text.text));
         Assert.Equal(new[] { "0", "1", "2", "3", "4", "5" }, Shown.Select(s => s.Item2));
         Assert.Equal(15, Shown.Last().Item1 - Shown[1].Item1);
-        Assert.StartsWith("[Main] score 9", Hit()); Assert.StartsWith("[Main] score 10", Hit(0.5f)); Assert.StartsWith("[Main] score 14", Hit());
+        Assert.StartsWith("[Main] score 9", Hit()); Assert.StartsWith("[Main] score 10", Hit(0.45f)); Assert.StartsWith("[Main] score 14", Hit());
     }
     [Fact]
     public void Three_Waves_Then_A_Boss_That_Takes_3_Hits_Before_The_One_That_Clears_It()
