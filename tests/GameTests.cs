@@ -62,6 +62,7 @@ public class GameTests : IDisposable
         Assert.StartsWith("[Main] score 0", Play());
         List<SpriteRenderer> Wave = Targets();
         Assert.InRange(Wave.Count, 1, 4); Assert.All(Wave, t => Assert.StartsWith("Monster", t.sprite.name));
+        Assert.Equal(Enumerable.Range(1, Wave.Count).Select(Row => Math.Round(Row * 1.1, 2)), Wave.Select(t => Math.Round(t.transform.position.y, 2)));
         Assert.StartsWith("[Main] score 5", Hit());
         for (int i = 1; i < Wave.Count; i++) Hit();
         Assert.NotEmpty(Targets());
@@ -234,7 +235,9 @@ public class GameTests : IDisposable
         Play(); Hit(); Miss();
         Assert.StartsWith("[Main Rating]", Miss());
         Assert.StartsWith("[Start]", Do("tap Rate1", "tap Rate", "tap Close"));
-        Play(); Hit(); Hit(); Miss();
+        Play();
+        Assert.Equal(GM.Target_New_Number, Targets().Count);
+        Hit(); Hit(); Miss();
         Assert.Contains("[Main Exit] score 9 | B 5 /  | last 5 | sound Sound-on | exit ads", Miss());
     }
     [Fact]
