@@ -168,7 +168,7 @@ public class GameTests : IDisposable
         Assert.StartsWith("[Start Exit]", Do("back")); Assert.StartsWith("[Start]", Do("back"));
         Assert.StartsWith("[Start]", Do("back", "tap No"));
         Do("back", "tap Yes", "wait 0.1");
-        Assert.EndsWith("Reminder 1 in 28800 s: Laserball Go! Go!\nquit\n", Out.ToString().Split("[Start Exit]").Last()); Assert.False(Engine.Running);
+        Assert.EndsWith("Reminder 1 in 28800 s: Laserball Go! Go!\nquit\n", Out.ToString()); Assert.False(Engine.Running);
     }
     [Fact]
     public void Job14_Back_Closes_The_Topmost_Window_Then_Acts_For_The_State()
