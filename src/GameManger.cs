@@ -48,7 +48,7 @@ public class GameManger : MonoBehaviour
         Application.targetFrameRate = 60;
         useGUILayout = false;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        Screen_Ratio = (float)Screen.width / (float)Screen.height; //화면비 체크
+        Screen_Ratio = (float)Screen.width / Screen.height; //화면비 체크
         PlayGamesPlatform.DebugLogEnabled = true; PlayGamesPlatform.Activate(); //게임 서비스 활성화
     }
     private void Start()
@@ -58,8 +58,8 @@ public class GameManger : MonoBehaviour
         else { Audio_On = true; AudioListener.volume = 2f; Sound_UI.spriteName = "Sound-on"; }
         // Walls sit at 5 times the aspect ratio either side. For example, 1080x1920 puts them at
         // 2.8125.
-        Wall_Transform[0].position = Vector3.left * (float)Screen.width / (float)Screen.height * 5.0f;
-        Wall_Transform[1].position = Vector3.right * (float)Screen.width / (float)Screen.height * 5.0f;
+        Wall_Transform[0].position = Vector3.left * Screen_Ratio * 5.0f;
+        Wall_Transform[1].position = Vector3.right * Screen_Ratio * 5.0f;
         Best = PlayerPrefs.GetInt("Best");
         String_Sum.Remove(0, String_Sum.Length); String_Sum.Append("B "); String_Sum.Append(Best);
         Best_Text[0].text = String_Sum.ToString(); Best_Text[1].text = String_Sum.ToString();
