@@ -684,9 +684,7 @@ public class GameManger : MonoBehaviour
         float y = y2 - y1;
         // The arguments are swapped from the usual Atan2(y, x), so 0 degrees points along +Y and
         // positive angles turn toward +X. For example, a point at (1, 1) from the origin gives 45.
-        float z = Mathf.Atan2(x, y);
-        float a = z * Mathf.Rad2Deg;
-        return a;
+        return Mathf.Atan2(x, y) * Mathf.Rad2Deg;
     }
     private AdRequest createAdRequest() { return new AdRequest.Builder().Build(); }
     private void OnDestroy() { pool.Dispose(); } //퍼포먼스 최적화
