@@ -36,7 +36,7 @@ public class GameManger : MonoBehaviour
     public ParticleSystem[] particle_System;
     public Color[] Particle_Color;
     public AudioSource[] Audio_Play;
-    private int Score, Best, Combo, Combo_Max, Combo_Continue, Last_Score, Perferct_Number, Over_Number, Play_Number, Evaluation_Number, Evaluation_Score_Number, Life, Target_Boss_HP;
+    private int Score, Best, Combo, Combo_Total, Combo_Continue, Last_Score, Perferct_Number, Over_Number, Play_Number, Evaluation_Number, Evaluation_Score_Number, Life, Target_Boss_HP;
     private float Target_Angle, Ball_Angle, Distance_Angle;
     private System.Collections.Generic.List<int> Touch_List = new System.Collections.Generic.List<int>();
     private System.Collections.Generic.List<GameObject> Target_List = new System.Collections.Generic.List<GameObject>();
@@ -65,7 +65,7 @@ public class GameManger : MonoBehaviour
         Best_Text[0].text = String_Sum.ToString(); Best_Text[1].text = String_Sum.ToString();
         Last_Score = PlayerPrefs.GetInt("Last_Score"); Last_Score_Text.text = Last_Score.ToString();
         Combo_Continue = PlayerPrefs.GetInt("Combo_Continue");
-        Combo_Max = PlayerPrefs.GetInt("Combo_Max");
+        Combo_Total = PlayerPrefs.GetInt("Combo_Max");
         Play_Number = PlayerPrefs.GetInt("Play_Number");
         Over_Number = PlayerPrefs.GetInt("Over_Number");
         Evaluation_Number = PlayerPrefs.GetInt("Evaluation_Number");
@@ -162,13 +162,13 @@ public class GameManger : MonoBehaviour
                 else if (Combo_Continue >= 5) { Social.ReportProgress("ACHIEVEMENT_COMBO_STREAK_5", 100.0, (bool succes) => { }); }
                 else if (Combo_Continue >= 3) { Social.ReportProgress("ACHIEVEMENT_COMBO_STREAK_3", 100.0, (bool succes) => { }); }
             }
-            // This counts every perfect ever made. It is not a maximum.
-            Combo_Max++; PlayerPrefs.SetInt("Combo_Max", Combo_Max);
-            if (Combo_Max >= 50) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_50", 100.0, (bool succes) => { }); }
-            else if (Combo_Max >= 40) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_40", 100.0, (bool succes) => { }); }
-            else if (Combo_Max >= 30) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_30", 100.0, (bool succes) => { }); }
-            else if (Combo_Max >= 20) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_20", 100.0, (bool succes) => { }); }
-            else if (Combo_Max >= 10) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_10", 100.0, (bool succes) => { }); }
+            // This counts every perfect ever made.
+            Combo_Total++; PlayerPrefs.SetInt("Combo_Max", Combo_Total);
+            if (Combo_Total >= 50) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_50", 100.0, (bool succes) => { }); }
+            else if (Combo_Total >= 40) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_40", 100.0, (bool succes) => { }); }
+            else if (Combo_Total >= 30) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_30", 100.0, (bool succes) => { }); }
+            else if (Combo_Total >= 20) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_20", 100.0, (bool succes) => { }); }
+            else if (Combo_Total >= 10) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_10", 100.0, (bool succes) => { }); }
         }
         else { Combo = 0; Perferct_Number = 1; }
         Score_Alpha_Tween.ResetToBeginning();  Score_Alpha_Tween.Play();
@@ -655,11 +655,11 @@ public class GameManger : MonoBehaviour
         if (Best >= 30) { Social.ReportProgress("ACHIEVEMENT_BEST_30", 100.0, (bool succes) => { }); }
         if (Best >= 40) { Social.ReportProgress("ACHIEVEMENT_BEST_40", 100.0, (bool succes) => { }); }
         if (Best >= 50) { Social.ReportProgress("ACHIEVEMENT_BEST_50", 100.0, (bool succes) => { }); }
-        if (Combo_Max >= 10) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_10", 100.0, (bool succes) => { }); }
-        if (Combo_Max >= 20) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_20", 100.0, (bool succes) => { }); }
-        if (Combo_Max >= 30) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_30", 100.0, (bool succes) => { }); }
-        if (Combo_Max >= 40) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_40", 100.0, (bool succes) => { }); }
-        if (Combo_Max >= 50) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_50", 100.0, (bool succes) => { }); }
+        if (Combo_Total >= 10) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_10", 100.0, (bool succes) => { }); }
+        if (Combo_Total >= 20) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_20", 100.0, (bool succes) => { }); }
+        if (Combo_Total >= 30) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_30", 100.0, (bool succes) => { }); }
+        if (Combo_Total >= 40) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_40", 100.0, (bool succes) => { }); }
+        if (Combo_Total >= 50) { Social.ReportProgress("ACHIEVEMENT_COMBO_TOTAL_50", 100.0, (bool succes) => { }); }
         if (Combo_Continue >= 3) { Social.ReportProgress("ACHIEVEMENT_COMBO_STREAK_3", 100.0, (bool succes) => { }); }
         if (Combo_Continue >= 5) { Social.ReportProgress("ACHIEVEMENT_COMBO_STREAK_5", 100.0, (bool succes) => { }); }
         if (Combo_Continue >= 10) { Social.ReportProgress("ACHIEVEMENT_COMBO_STREAK_10", 100.0, (bool succes) => { }); }
