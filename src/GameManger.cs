@@ -692,12 +692,12 @@ public class GameManger : MonoBehaviour
     /// <summary>
     /// This runs on both focus loss and gain, so the reminder is rescheduled each time.
     /// </summary>
-    private void OnApplicationFocus(bool Home)
+    private void OnApplicationFocus(bool Focus)
     {
         LocalNotification_Push();
         // Focus is regained with true, so the game pauses on return, but only while aiming, not
         // with a ball in flight.
-        if (Home && GS == GameState.Main && Direction_Rotation_Tween.enabled) { State_Stop(); }
+        if (Focus && GS == GameState.Main && Direction_Rotation_Tween.enabled) { State_Stop(); }
     }
     /// <summary>
     /// Called on every focus change and before quitting.
