@@ -42,7 +42,7 @@ public class GameTests : IDisposable
     private string Play() { return Do("tap Start", "wait 2"); }
 
     [Fact]
-    public void Job01_Launch_Restores_The_Settings_And_Shows_The_House_Ad_From_The_Second_Start()
+    public void Launch_Restores_The_Settings_And_Shows_The_House_Ad_From_The_Second_Start()
     {
         Launch();
         Assert.StartsWith("[Start] score  | B 0 / B 0 | last 0 | sound Sound-on", Player.Screen_Line());
@@ -56,7 +56,7 @@ public class GameTests : IDisposable
         Assert.Equal(1100, GM.My_ADS_UI.width); Assert.Equal(600, GM.My_ADS_UI.height);
     }
     [Fact]
-    public void Job02_Play_Draws_A_Wave_Scores_Hits_And_Brings_A_New_Wave()
+    public void Play_Draws_A_Wave_Scores_Hits_And_Brings_A_New_Wave()
     {
         Launch("Play_Number=2");
         Assert.StartsWith("[Main] score 0", Play());
@@ -68,7 +68,7 @@ public class GameTests : IDisposable
         Assert.NotEmpty(Targets());
     }
     [Fact]
-    public void Job03_A_Miss_Costs_The_Spare_Life_And_The_Next_Ends_The_Game_With_The_Score_Saved()
+    public void A_Miss_Costs_The_Spare_Life_And_The_Next_Ends_The_Game_With_The_Score_Saved()
     {
         Launch();
         Play(); Hit();
@@ -78,7 +78,7 @@ public class GameTests : IDisposable
         Assert.Equal(5, PlayerPrefs.GetInt("Best")); Assert.Contains("Play Games: score 5 reported to LEADERBOARD_BEST", Out.ToString());
     }
     [Fact]
-    public void Job04_Continue_Plays_A_Rewarded_Video_And_Serves_A_New_Ball_Only_When_Watched()
+    public void Continue_Plays_A_Rewarded_Video_And_Serves_A_New_Ball_Only_When_Watched()
     {
         Launch();
         Play(); Miss(); Miss();
@@ -89,7 +89,7 @@ public class GameTests : IDisposable
         Assert.Contains("Unity Ads: rewardedVideoZone video watched to the end", Out.ToString()); Assert.True(GM.Direction_Rotation_Tween.enabled);
     }
     [Fact]
-    public void Job05_Pause_Stops_Time_And_Resume_Or_Back_Leave_It()
+    public void Pause_Stops_Time_And_Resume_Or_Back_Leave_It()
     {
         Launch();
         Play();
@@ -100,7 +100,7 @@ public class GameTests : IDisposable
         Assert.StartsWith("[Start]", Do("tap Back")); Assert.Equal(1, Time.timeScale);
     }
     [Fact]
-    public void Job06_Rating_Lights_Stars_And_Sends_Five_To_The_Store_And_Fewer_To_The_Thanks()
+    public void Rating_Lights_Stars_And_Sends_Five_To_The_Store_And_Fewer_To_The_Thanks()
     {
         Launch();
         Assert.StartsWith("[Start Rating]", Do("tap Evaluation"));
@@ -112,7 +112,7 @@ public class GameTests : IDisposable
         Assert.Contains("open market://details?id=", Out.ToString());
     }
     [Fact]
-    public void Job07_Sound_Toggles_Mute_And_Keeps_It_Across_Launches()
+    public void Sound_Toggles_Mute_And_Keeps_It_Across_Launches()
     {
         Launch();
         Assert.Contains("sound Mute", Do("tap Sound")); Assert.Equal(0, AudioListener.volume);
@@ -121,14 +121,14 @@ public class GameTests : IDisposable
         Assert.Contains("sound Sound-on", Do("tap Sound"));
     }
     [Fact]
-    public void Job08_Help_Shows_And_Back_Returns()
+    public void Help_Shows_And_Back_Returns()
     {
         Launch();
         Assert.StartsWith("[Aid]", Do("tap Aid")); Assert.False(GM.Planet_Object.activeSelf);
         Assert.StartsWith("[Start]", Do("tap Back"));
     }
     [Fact]
-    public void Job09_Leaderboard_And_Achievements_Sign_In_First()
+    public void Leaderboard_And_Achievements_Sign_In_First()
     {
         Launch("Best=12", Online: false);
         Do("network on", "tap Rank");
@@ -137,7 +137,7 @@ public class GameTests : IDisposable
         Assert.Contains("Play Games: achievements: ACHIEVEMENT_BEST_10", Out.ToString());
     }
     [Fact]
-    public void Job10_Remove_Ads_Asks_The_Store_Which_Answers_Unpaid()
+    public void Remove_Ads_Asks_The_Store_Which_Answers_Unpaid()
     {
         Launch();
         Assert.StartsWith("[Start]", Do("tap NoADS", "tap Restore"));
@@ -145,14 +145,14 @@ public class GameTests : IDisposable
         Assert.Equal(0, PlayerPrefs.GetInt("NoADS"));
     }
     [Fact]
-    public void Job11_Facebook_Opens_The_Page()
+    public void Facebook_Opens_The_Page()
     {
         Launch();
         Do("tap Facebook");
         Assert.Contains("open https://social.example/laserball-page", Out.ToString());
     }
     [Fact]
-    public void Job12_House_Ad_Opens_Its_Link_Or_Closes()
+    public void House_Ad_Opens_Its_Link_Or_Closes()
     {
         Launch("First_Game=1\nMy_Image_Name=House_Ad\nMy_ADS_Link=https://ads.example/game");
         Assert.StartsWith("[Start]", Do("tap My_ADS"));
@@ -162,7 +162,7 @@ public class GameTests : IDisposable
         Assert.StartsWith("[Start]", Do("tap Close"));
     }
     [Fact]
-    public void Job13_Quit_Asks_First_And_Schedules_The_Reminder()
+    public void Quit_Asks_First_And_Schedules_The_Reminder()
     {
         Launch();
         Assert.StartsWith("[Start Exit]", Do("back")); Assert.StartsWith("[Start]", Do("back"));
@@ -171,7 +171,7 @@ public class GameTests : IDisposable
         Assert.EndsWith("Reminder 1 in 28800 s: Laserball Go! Go!\nquit\n", Out.ToString()); Assert.False(Engine.Running);
     }
     [Fact]
-    public void Job14_Back_Closes_The_Topmost_Window_Then_Acts_For_The_State()
+    public void Back_Closes_The_Topmost_Window_Then_Acts_For_The_State()
     {
         Launch();
         Assert.StartsWith("[Start Network]", Do("network off", "tap Rank"));
@@ -184,7 +184,7 @@ public class GameTests : IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("Over_Number"));
     }
     [Fact]
-    public void Job15_Every_Focus_Change_Schedules_The_Reminder()
+    public void Every_Focus_Change_Schedules_The_Reminder()
     {
         Launch();
         Assert.StartsWith("[Start]", Do("focus false", "focus true"));
